@@ -675,6 +675,8 @@ public class BattleManager : MonoBehaviour
             magicT.Clear();
             magicR.Clear();
             setglow();
+            // The fired card is no longer held, so the next tap on it grabs it again.
+            currentN = 100;
         }
     }
     void ReleaseBolt()

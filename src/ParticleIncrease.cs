@@ -18,13 +18,12 @@ public class ParticleIncrease : MonoBehaviour
 
     public void Optimize()
     {
-        // The first call only sets the flag and changes nothing; the particle system is reduced
-        // only from the second call on.
-        if (isOptimized == false)
+        // The first call reduces the particle system and sets the flag; later calls change nothing.
+        if (isOptimized)
         {
-            isOptimized = true;
             return;
         }
+        isOptimized = true;
 
 
         var main = ownParticleSystem.main;

@@ -76,6 +76,15 @@ public class Popup_option : MonoBehaviour {
 
 	void OnEnable()
 	{
+		DropIn (popup, popupcontents, t);
+		GM.buttonSound ();
+	}
+
+	/// <summary>
+	/// The popups' opening animation, shared with Popup_passive.
+	/// </summary>
+	public static void DropIn(Transform popup, GameObject popupcontents, float t)
+	{
 		popupcontents.SetActive (false);
 		popup.DOKill ();
 		popup.localScale = Vector3.one;
@@ -87,8 +96,6 @@ public class Popup_option : MonoBehaviour {
 			popupcontents.SetActive(true);
 			popup.DOScaleX(1,t * 0.5f).SetEase(Ease.Linear);
 		});
-
-		GM.buttonSound ();
 	}
 
 	void OnDisable()

@@ -26,6 +26,26 @@ public class Popup_passive : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// Opens with the same drop-in as Popup_option and lists the cards with none selected.
+	/// </summary>
+	void OnEnable()
+	{
+		Popup_option.DropIn (popup, popupcontents, t);
+		isSelected = false;
+		SetSpellList ();
+	}
+
+	/// <summary>
+	/// Called by a card's button with the card's index: selects it and lights its elements.
+	/// </summary>
+	public void SpellSelect(int N)
+	{
+		isSelected = true;
+		CurrentSelected = N;
+		setglow ();
+	}
+
+	/// <summary>
 	/// Shows one slot per owned spell, capped at Cards.Count.
 	/// </summary>
 	void SetSpellList()

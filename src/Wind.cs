@@ -64,8 +64,7 @@ public class Wind : Magic
         {
             if (isMagicOptimize)
             {
-                // Optimize only sets the flag on its first call, so the systems are reduced on the
-                // score change after this one.
+                // Each system is reduced once, on the first score change past 55.
                 if (particleList[3].GetComponent<ParticleIncrease>().isOptimized == false)
                 {
                     particleList[3].GetComponent<ParticleIncrease>().Optimize();

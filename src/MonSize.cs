@@ -1,0 +1,6 @@
+public enum MonSize
+{
+    Big,
+    Middle,
+    Small
+}

@@ -1,0 +1,10 @@
+public enum ParticleIncreaseType
+{
+    eNone,
+    eRateOverTime,
+    eMaxParticles,
+    eStartLifeTime,
+    eStartSize,
+    eStartSizeMinMax,
+    eBurstMinMax
+}
