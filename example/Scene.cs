@@ -30,20 +30,29 @@ public static class Scene
 		return go;
 	}
 
-	/// <summary>Fills each unset public reference of c with a blank one: sprite arrays hold one sprite per spell type.</summary>
+	/// <summary>
+	/// Fills each unset public reference of c with a blank one. Child objects start hidden, as the popups and
+	/// effects that the scripts turn on; sprite arrays hold one sprite per spell type.
+	/// </summary>
 	public static T Fill<T>(T c) where T : Component
 	{
 		foreach (var f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
 			if (f.GetValue(c) != null) continue;
 			var type = f.FieldType;
-			if (type == typeof(GameObject)) f.SetValue(c, Child(c, f.Name));
+			if (type == typeof(GameObject)) f.SetValue(c, Hidden(Child(c, f.Name)));
 			else if (type == typeof(Transform)) f.SetValue(c, Child(c, f.Name).transform);
 			else if (type == typeof(Sprite) || type == typeof(AudioClip)) f.SetValue(c, Activator.CreateInstance(type));
 			else if (type == typeof(Sprite[])) f.SetValue(c, Array.ConvertAll(new int[16], _ => new Sprite()));
 			else if (typeof(Component).IsAssignableFrom(type)) f.SetValue(c, Fill(Child(c, f.Name).AddComponent(type)));
 		}
 		return c;
+	}
+
+	static GameObject Hidden(GameObject go)
+	{
+		go.SetActive(false);
+		return go;
 	}
 
 	static List<GameObject> Slots(Component parent, int n)
