@@ -47,6 +47,7 @@ static class Program
 		for (int i = 0; i < 10; i++) option.HiddenSoul();
 		option.openFB();
 		option.openyt();
+		option.ShowRank();
 		Console.WriteLine($"Options: music {gm.BgmOn} (volume {gm.bgmSource.volume}), effects {gm.FxOn} (volume {gm.fxSource.volume}), soul after ten hidden taps {gm.Soul}");
 		Console.WriteLine($"Options: Facebook {Application.openedURLs[^2]}, YouTube {Application.openedURLs[^1]}");
 		option.gameObject.SetActive(false);

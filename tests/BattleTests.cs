@@ -16,7 +16,7 @@ public class BattleTests : World
 
 	/// <summary>An x where a bolt flies up past every monster.</summary>
 	static float Empty(BattleManager battle) =>
-		Enumerable.Range(-50, 101).Select(i => i * 0.1f).First(x => battle.enemy.All(e => Mathf.Abs(e.position.x - x) > 1.5f));
+		Enumerable.Range(-53, 107).Select(i => i * 0.1f).First(x => battle.enemy.All(e => Mathf.Abs(e.position.x - x) > 1f));
 
 	/// <summary>Fires the cards from card on, one at a time, at the first monster left.</summary>
 	static int ClearWave(BattleManager battle, int card)
@@ -34,6 +34,7 @@ public class BattleTests : World
 	{
 		var battle = Start(1);
 		Assert.Equal(2, battle.enemy.Count);
+		Assert.Equal(5, battle.Cards.Count(c => c.activeSelf));
 		Assert.True(ThirdpartyManager.Instance.bannerShown);
 		Scene.Fire(battle, 0, battle.enemy[0].position.x);
 		Assert.True(battle.isUsed[0]);
@@ -73,6 +74,14 @@ public class BattleTests : World
 		Assert.Equal(count, monsters.Count);
 		Assert.Equal(big, monsters.Count(m => m.Size == MonSize.Big || m.LastBoss));
 		Assert.Equal(boss, battle.lastboss.activeSelf && monsters.Any(m => m.LastBoss));
+		if (!boss) return;
+
+		foreach (var m in monsters) m.Hit(int.MaxValue, 0);
+		EngineStandIn.Seconds(3.1f);
+		Assert.True(battle.EndPanel.activeSelf);
+		Assert.Equal(1f, battle.endcg.alpha);
+		Assert.Equal(111, GM.TopStage);
+		Assert.Equal(111, ThirdpartyManager.Instance.bestScore);
 	}
 
 	[Fact]

@@ -11,6 +11,7 @@ public class CircleTests : World
 		GM.SeletedSpell = spell;
 		var circle = Scene.Circle();
 		circle.gameObject.SetActive(true);
+		Assert.True(circle.SpellBG[spell].activeSelf);
 		for (int i = 0; i < taps; i++) Scene.Tap(circle);
 		Assert.Equal(taps, circle.Score);
 		Assert.Equal(exp, circle.EXP);
@@ -34,8 +35,8 @@ public class CircleTests : World
 		circle.gameObject.SetActive(true);
 		for (int i = 0; i < 60; i++) Scene.Tap(circle);
 		Assert.Equal(170, circle.EXP);
-		Scene.Tap(circle, false);
-		EngineStandIn.Seconds(3);
+		EngineStandIn.Seconds(6);
+		Assert.True(circle.End.activeSelf);
 		Assert.Equal(3, GM.MySpell_Lv[0]);
 		Assert.Equal(20, GM.MySpell_Exp[0]);
 		Assert.Equal(1000, GM.TopExp);

@@ -30,6 +30,7 @@ public class FusionTests : World
 		Assert.Equal(3, GM.MySpell_Lv[3]);
 		Assert.Equal(80, GM.MySpell_Exp[3]);
 		Assert.Equal("LV.3", fusion.successlv.text);
+		Assert.Same(fusion.successicon.iconSprites[merged], fusion.successicon.icon.sprite);
 		Assert.Equal("80/150", fusion.expLabel.text);
 		Assert.False(fusion.Ask.activeSelf);
 		EngineStandIn.Seconds(1);

@@ -54,7 +54,7 @@ public class PopupTests : World
 	[Theory]
 	[InlineData(true, "https://social.example/percent-standin-page", "https://video.example/percent-standin-channel")]
 	[InlineData(false, "https://social.example/studio-page", "https://video.example/channel/studio-channel")]
-	public void TheSocialLinksComeFromThePercentServerElseTheFixedOnes(bool serverUp, string facebook, string youtube)
+	public async Task TheSocialLinksComeFromThePercentServerElseTheFixedOnes(bool serverUp, string facebook, string youtube)
 	{
 		int port = FreePort();
 		using var server = new HttpListener();
@@ -77,7 +77,7 @@ public class PopupTests : World
 		CrossPromotion.instance.onLoadData += ok => loaded = ok;
 		option.gameObject.SetActive(true);
 		EngineStandIn.Frames(3);
-		Assert.True(answer.Wait(5000));
+		await answer.WaitAsync(System.TimeSpan.FromSeconds(5));
 		Assert.Equal(serverUp, loaded);
 		Assert.Equal(serverUp ? "/v3?i=com.example.game" : null, asked);
 		option.openFB();
