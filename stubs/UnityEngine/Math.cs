@@ -32,7 +32,6 @@ namespace UnityEngine
 			return Mathf.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
 		}
 		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-		public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
 	}
 
 	public struct Quaternion
