@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -22,13 +23,20 @@ public class MonsterTests : World
 		Assert.Equal(hp, mon.HP);
 	}
 
-	[Fact]
-	public void HitsKillsAndSoulsAreCountedOnceAndTheBossIsNotKilled()
+	/// <summary>A battle at stage 25: one Big, two Middle and two Small monsters.</summary>
+	static BattleManager Stage25(out List<Monster> monsters)
 	{
 		GM.stage = 25;
 		var battle = Scene.Battle();
 		battle.gameObject.SetActive(true);
-		var monsters = battle.enemy.Select(t => t.GetComponent<Monster>()).ToList();
+		monsters = battle.enemy.Select(t => t.GetComponent<Monster>()).ToList();
+		return battle;
+	}
+
+	[Fact]
+	public void HitsKillsAndSoulsAreCountedOnceAndTheBossIsNotKilled()
+	{
+		var battle = Stage25(out var monsters);
 		var big = monsters.First(m => m.Size == MonSize.Big);
 		big.Hit(26, 0);
 		Assert.Equal(100, big.HP);
@@ -57,10 +65,7 @@ public class MonsterTests : World
 	[Fact]
 	public void ABounceHalvesTheDamageDownToOne()
 	{
-		GM.stage = 25;
-		var battle = Scene.Battle();
-		battle.gameObject.SetActive(true);
-		var monsters = battle.enemy.Select(t => t.GetComponent<Monster>()).ToList();
+		Stage25(out var monsters);
 		var a = monsters.First(m => m.Size == MonSize.Big);
 		var b = monsters.First(m => m.Size == MonSize.Middle);
 		var c = monsters.Last(m => m.Size == MonSize.Middle);
