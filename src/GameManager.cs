@@ -97,12 +97,7 @@ public class GameManager : MonoBehaviour
 	/// </summary>
 	public int[] ReturnLvExp(int lv1, int exp1, int lv2, int exp2)
 	{
-		int total = exp1 + exp2;
-		for (int i = 1; i < lv1; i++)
-			total += LvExpToUp(i);
-		for (int i = 1; i < lv2; i++)
-			total += LvExpToUp(i);
-
+		int total = WholeExp(lv1, exp1) + WholeExp(lv2, exp2);
 		int lv = 1;
 		while (total >= LvExpToUp(lv))
 		{
@@ -110,6 +105,13 @@ public class GameManager : MonoBehaviour
 			lv++;
 		}
 		return new int[] { lv, total };
+	}
+
+	int WholeExp(int lv, int exp)
+	{
+		for (int i = 1; i < lv; i++)
+			exp += LvExpToUp(i);
+		return exp;
 	}
 
 	public void NewSpell(int type, int lv, int exp)
