@@ -86,12 +86,7 @@ static class Program
 		var battle = Scene.Battle();
 		battle.gameObject.SetActive(true);
 		EngineStandIn.Frames(1);
-		int stage = gm.stage;
-		for (int card = 0; battle.enemy.Count > 0 && gm.stage == stage && card < gm.MySpell_Type.Count; card++)
-		{
-			Scene.Fire(battle, card, battle.enemy[0].position.x);
-			EngineStandIn.Seconds(1.5f);
-		}
+		Scene.ClearWave(battle, 0);
 		Console.WriteLine($"Battle: kills {battle.kill}, battle soul {battle.soul}, soul {gm.Soul}");
 		EngineStandIn.Seconds(5);
 		Console.WriteLine($"Battle: stage {gm.stage}, {battle.enemy.Count} monsters");

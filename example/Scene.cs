@@ -226,6 +226,17 @@ public static class Scene
 		}
 	}
 
+	/// <summary>Fires the cards from card on, one at a time, at the first monster left; gives the card after the last one fired.</summary>
+	public static int ClearWave(BattleManager battle, int card)
+	{
+		for (; battle.enemy.Count > 0; card++)
+		{
+			Fire(battle, card, battle.enemy[0].position.x);
+			EngineStandIn.Seconds(1.5f);
+		}
+		return card;
+	}
+
 	public static Text LocaleText()
 	{
 		var text = Make<Text>("LocaleText");

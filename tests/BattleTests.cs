@@ -18,17 +18,6 @@ public class BattleTests : World
 	static float Empty(BattleManager battle) =>
 		Enumerable.Range(-53, 107).Select(i => i * 0.1f).First(x => battle.enemy.All(e => Mathf.Abs(e.position.x - x) > 1f));
 
-	/// <summary>Fires the cards from card on, one at a time, at the first monster left.</summary>
-	static int ClearWave(BattleManager battle, int card)
-	{
-		for (; battle.enemy.Count > 0; card++)
-		{
-			Scene.Fire(battle, card, battle.enemy[0].position.x);
-			EngineStandIn.Seconds(1.5f);
-		}
-		return card;
-	}
-
 	[Fact]
 	public void FiredCardsKillClearTheWaveAndUsingThemAllEndsTheGame()
 	{
@@ -44,7 +33,7 @@ public class BattleTests : World
 		EngineStandIn.Seconds(1);
 		Assert.Equal(battle.kill, GM.Soul);
 		Assert.Equal(GM.Soul.ToString(), battle.soulLabel.text);
-		ClearWave(battle, 1);
+		Scene.ClearWave(battle, 1);
 		EngineStandIn.Seconds(5);
 		Assert.Equal(2, GM.stage);
 		Assert.Equal(3, battle.enemy.Count);
@@ -102,7 +91,7 @@ public class BattleTests : World
 
 		EngineStandIn.ReleasePointer();
 		EngineStandIn.Frames(1);
-		int fired = ClearWave(battle, 3) - 1;
+		int fired = Scene.ClearWave(battle, 3) - 1;
 		EngineStandIn.Seconds(5);
 		Assert.Equal(2, GM.stage);
 		battle.SpellGrap(fired);
