@@ -73,7 +73,7 @@ static class Program
 		Console.WriteLine($"Deleter: image cache left {Directory.Exists(ImageTool.CachePath)}");
 
 		Battle(gm);
-		gm.Save();
+		EngineStandIn.Quit();
 
 		EngineStandIn.Clear();
 		Scene.Game();

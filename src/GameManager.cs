@@ -4,7 +4,8 @@ using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// Holds the player's game across scenes: the owned spell cards as three parallel lists, soul, records,
-/// the fusion count and the sound flags. Loads the saved game in Awake; Save writes it through ObscuredPrefs.
+/// the fusion count and the sound flags. Loads the saved game in Awake; Save writes it through ObscuredPrefs,
+/// and the game is saved when the player quits.
 /// </summary>
 public class GameManager : MonoBehaviour
 {
@@ -71,6 +72,11 @@ public class GameManager : MonoBehaviour
 		ObscuredPrefs.SetInt("fussionN", fussionN);
 		ObscuredPrefs.SetInt("BgmOn", BgmOn ? 1 : 0);
 		ObscuredPrefs.SetInt("FxOn", FxOn ? 1 : 0);
+	}
+
+	void OnApplicationQuit()
+	{
+		Save();
 	}
 
 	public void AddSoul(int n)

@@ -9,23 +9,25 @@ using Xunit;
 public class GameTests : World
 {
 	[Fact]
-	public void TheSavedGameComesBackOnTheNextStart()
+	public void TheGameIsSavedWhenThePlayerQuitsAndComesBackOnTheNextStart()
 	{
 		Assert.Equal("0,1,2,3,4", string.Join(",", GM.MySpell_Type));
 		Assert.Equal("1,1,1,1,1", string.Join(",", GM.MySpell_Lv));
 		GM.NewSpell(12, 4, 30);
-		GM.Soul = 500;
 		GM.TopStage = 9;
 		GM.TopExp = 77;
 		GM.fussionN = 2;
-		GM.BgmOn = false;
-		GM.Save();
+		var option = Scene.Option("http://127.0.0.1:" + FreePort());
+		option.gameObject.SetActive(true);
+		for (int i = 0; i < 10; i++) option.HiddenSoul();
+		option.SoundOnOff(true);
+		EngineStandIn.Quit();
 
 		Restart();
 		Assert.Equal("0,1,2,3,4,12", string.Join(",", GM.MySpell_Type));
 		Assert.Equal("1,1,1,1,1,4", string.Join(",", GM.MySpell_Lv));
 		Assert.Equal("0,0,0,0,0,30", string.Join(",", GM.MySpell_Exp));
-		Assert.Equal((500, 9, 77, 2, false, true), (GM.Soul, GM.TopStage, GM.TopExp, GM.fussionN, GM.BgmOn, GM.FxOn));
+		Assert.Equal((1000, 9, 77, 2, false, true), (GM.Soul, GM.TopStage, GM.TopExp, GM.fussionN, GM.BgmOn, GM.FxOn));
 		Assert.Equal(0f, GM.bgmSource.volume);
 	}
 

@@ -107,15 +107,6 @@ public class PopupTests : World
 		}
 	}
 
-	static int FreePort()
-	{
-		var listener = new TcpListener(IPAddress.Loopback, 0);
-		listener.Start();
-		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-		listener.Stop();
-		return port;
-	}
-
 	static string StubServerAnswer()
 	{
 		var dir = new DirectoryInfo(System.AppContext.BaseDirectory);

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using Percent;
 using UnityEngine;
 using Xunit;
@@ -24,6 +26,16 @@ public abstract class World : IDisposable
 	{
 		EngineStandIn.Clear();
 		Scene.Game();
+	}
+
+	/// <summary>A loopback port that nothing listens on.</summary>
+	protected static int FreePort()
+	{
+		var listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+		listener.Stop();
+		return port;
 	}
 
 	/// <summary>All the experience a card holds, counted from Lv 1.</summary>
