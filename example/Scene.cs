@@ -179,7 +179,10 @@ public static class Scene
 		fe.FM.SecondCard = second.ToString();
 		fe.FM.gameObject.SetActive(true);
 		fe.UM = UM;
-		return Fill(fe);
+		Fill(fe);
+		// The retry button sits inside the fail popup, so it shows only with it.
+		fe.retryBtn.transform.SetParent(fe.pop_fail.transform, false);
+		return fe;
 	}
 
 	/// <summary>The option popup and the cross-promotion loader, which the scene starts together.</summary>

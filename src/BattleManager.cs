@@ -125,12 +125,12 @@ public class BattleManager : MonoBehaviour
         go.GetComponent<Text>().text = "-"+dmg;
         go.GetComponent<Text>().color = dmgcolor[type];
         go.transform.localScale = Vector3.one;
-        // Pooled popups can still be rising from a previous hit; killing the tween stops the two
-        // moves from stacking.
+        // Killing any tween left on the pooled popup stops two moves from stacking.
         go.transform.DOKill();
         go.SetActive(true);
 		
-		go.transform.DOMoveY(2, 2).SetRelative();
+		// The popup rises 2 units over 2 s and is put away when the rise completes.
+		go.transform.DOMoveY(2, 2).SetRelative().OnComplete(() => go.SetActive(false));
 		
     }
     private void OnDisable()
@@ -275,6 +275,7 @@ public class BattleManager : MonoBehaviour
                 {
                     mon.GetComponent<Monster>().Size = MonSize.Big;
                 }
+                mon.transform.localScale = mon.GetComponent<Monster>().Size == MonSize.Big ? bigsize : midsize;
                 // Here Init runs before SetActive, the reverse of GenMonster.
                 mon.GetComponent<Monster>().Init();
                 mon.SetActive(true);

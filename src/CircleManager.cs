@@ -879,6 +879,8 @@ public class CircleManager : MonoBehaviour
 			temp.z = a * localZ[i];
 			Pointers[i].eulerAngles = temp;
 		}
+		// A tap before the next Update is judged by the first new marker's angle.
+		PointerZ = a * localZ[0];
 	}
 
 	IEnumerator TenEffect()

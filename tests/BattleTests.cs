@@ -63,6 +63,8 @@ public class BattleTests : World
 		Assert.Equal(count, monsters.Count);
 		Assert.Equal(big, monsters.Count(m => m.Size == MonSize.Big || m.LastBoss));
 		Assert.Equal(boss, battle.lastboss.activeSelf && monsters.Any(m => m.LastBoss));
+		foreach (var m in monsters.Where(m => !m.LastBoss))
+			Assert.Equal(m.Size == MonSize.Big ? 1.5f : m.Size == MonSize.Middle ? 1.2f : 0.7f, m.transform.localScale.x);
 		if (!boss) return;
 
 		foreach (var m in monsters) m.Hit(int.MaxValue, 0);

@@ -54,6 +54,20 @@ public class CircleTests : World
 	}
 
 	[Fact]
+	public void ATapInTheFrameANewSetOfMarkersAppearsFailsTheRun()
+	{
+		var circle = Scene.Circle();
+		circle.gameObject.SetActive(true);
+		Scene.Tap(circle);
+		Assert.Single(circle.Pointers);
+		circle.TouchDown();
+		Assert.Equal(1, circle.Score);
+		Assert.True(circle.isWait);
+		EngineStandIn.Seconds(3);
+		Assert.True(circle.End.activeSelf);
+	}
+
+	[Fact]
 	public void ASpellLevelChangeRedrawsTheGauge()
 	{
 		var circle = Scene.Circle();

@@ -25,6 +25,7 @@ public class FusionTests : World
 		if (sameType) GM.MySpell_Type[second] = GM.MySpell_Type[first];
 		var fusion = Fuse(first, second);
 		Assert.True(fusion.pop_success.activeSelf);
+		Assert.False(fusion.retryBtn.activeInHierarchy);
 		Assert.False(fusion.FM.gameObject.activeSelf);
 		Assert.Equal(types, string.Join(",", GM.MySpell_Type));
 		Assert.Equal(3, GM.MySpell_Lv[3]);
@@ -50,6 +51,7 @@ public class FusionTests : World
 		Random.InitState(seed);
 		var fusion = Fuse(0, 1);
 		Assert.True(fusion.pop_fail.activeSelf);
+		Assert.True(fusion.retryBtn.activeInHierarchy);
 		Assert.Equal(4, GM.MySpell_Type.Count);
 		bool keptFirst = GM.MySpell_Type[0] == 0;
 		Assert.Equal(keptFirst ? "0,2,3,4" : "1,2,3,4", string.Join(",", GM.MySpell_Type));

@@ -63,6 +63,21 @@ public class MonsterTests : World
 	}
 
 	[Fact]
+	public void DamagePopupsArePutAwayAfterTheirRiseSoMoreHitsThanThePoolHoldsGoOn()
+	{
+		var battle = Stage25(out var monsters);
+		var big = monsters.First(m => m.Size == MonSize.Big);
+		for (int round = 0; round < 3; round++)
+		{
+			for (int i = 0; i < 20; i++) big.Hit(1, 0);
+			Assert.Equal(20, battle.hudpool.ObjectList.Count(h => h.activeSelf));
+			EngineStandIn.Seconds(2.1f);
+			Assert.DoesNotContain(battle.hudpool.ObjectList, h => h.activeSelf);
+		}
+		Assert.Equal(126 - 60, big.HP);
+	}
+
+	[Fact]
 	public void ABounceHalvesTheDamageDownToOne()
 	{
 		Stage25(out var monsters);

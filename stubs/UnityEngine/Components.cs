@@ -72,8 +72,7 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		public string state;
-		public void Play(string stateName, int layer, float normalizedTime) => state = stateName;
+		public void Play(string stateName, int layer, float normalizedTime) { }
 	}
 
 	public class AudioClip : Object { }

@@ -103,7 +103,7 @@ namespace UnityEngine.Networking
 {
 	public class UnityWebRequest
 	{
-		public enum Result { InProgress, Success, ConnectionError, ProtocolError }
+		public enum Result { Success, ConnectionError, ProtocolError }
 
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		readonly string url;
