@@ -98,7 +98,7 @@ static class Program
 			: $"Battle goes on at stage {gm.stage}");
 		battle.ShowAds();
 		EngineStandIn.Seconds(1);
-		Console.WriteLine($"Battle reward ad: soul {gm.Soul}");
+		Console.WriteLine($"Battle reward ad: soul {gm.Soul}, shown {battle.soulLabel.text}");
 		battle.goFirst();
 		EngineStandIn.Seconds(1.5f);
 		Console.WriteLine($"Back: scene \"{SceneManager.GetActiveScene().name}\"");

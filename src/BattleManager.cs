@@ -165,6 +165,7 @@ public class BattleManager : MonoBehaviour
     void rewarddelay()
     {
         GM.AddSoul(soul * 3);
+        ShowSoul();
         GM.CheckSound();
     }
     void ShowSoul()

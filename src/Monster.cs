@@ -235,6 +235,8 @@ public class Monster : MonoBehaviour
                 // grow quickly with each step.
                 MoveToOther(enemyList.ToArray(), dmg);
                 next.MoveToOther(enemyList.ToArray(), dmg);
+                // The new bounce clears ing when it ends.
+                yield break;
             }
             else
             {
