@@ -703,8 +703,7 @@ public class BattleManager : MonoBehaviour
     Vector3 SeeAngle(Vector3 vStart, Vector3 vEnd)
     {
         Vector2 vDir = vEnd - vStart;
-        // 57.29578 converts radians to degrees.
-        float fZ = Mathf.Atan2(vDir.y, vDir.x) * 57.29578f;
+        float fZ = Mathf.Atan2(vDir.y, vDir.x) * Mathf.Rad2Deg;
         Vector3 tempv = Vector3.zero;
         tempv.z = fZ;
 

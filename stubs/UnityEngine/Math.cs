@@ -52,6 +52,7 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public const float Deg2Rad = (float)(Math.PI / 180);
+		public const float Rad2Deg = (float)(180 / Math.PI);
 		public static float Abs(float f) => Math.Abs(f);
 		public static float Sqrt(float f) => (float)Math.Sqrt(f);
 		public static float Sin(float f) => (float)Math.Sin(f);
