@@ -36,9 +36,9 @@ public class Monster : MonoBehaviour
     {
         int num = GM.stage;
         // One step per ten stages, so stage 25 gives 2.
-        int fdie = (int)(num * 0.1f);
+        int tens = (int)(num * 0.1f);
         // Example: stage 25 gives 250 + 10 + 40 = 300.
-        int normal = num * 10 + 10 + 10 * fdie* fdie;
+        int normal = num * 10 + 10 + 10 * tens* tens;
         
         
         if (LastBoss)
@@ -50,7 +50,7 @@ public class Monster : MonoBehaviour
         {
             // Up to stage 100 health comes from the ten-stage step alone: stage 25 gives 42, so
             // Big 126, Middle 42 and others 14.
-            int weak = (fdie * fdie * 10 + 2);
+            int weak = (tens * tens * 10 + 2);
             switch (Size)
             {
                 case MonSize.Big:
@@ -58,9 +58,9 @@ public class Monster : MonoBehaviour
                 case MonSize.Middle:
                     return weak;
                 default:
-                    // Integer division already rounds down; the floor of 1 keeps a monster from
-                    // spawning dead.
-                    var minHp = Mathf.FloorToInt(weak / 3);
+                    // Integer division rounds down; the floor of 1 keeps a monster from spawning
+                    // dead.
+                    var minHp = weak / 3;
                     if(minHp < 1)
                     {
                         minHp = 1;
@@ -77,8 +77,7 @@ public class Monster : MonoBehaviour
                 case MonSize.Middle:
                     return normal + (GM.stage - 100) * normal;
                 default:                    
-                    // Equals the stage plus three times the squared step.
-                    return GM.stage - 1 + 1 + 3 * fdie * fdie;
+                    return GM.stage + 3 * tens * tens;
             }
         }
     }
@@ -107,16 +106,16 @@ public class Monster : MonoBehaviour
             BM = FindObjectOfType<BattleManager>();
         }
         isdead = false;
-        int fdie = (int)(GM.stage * 0.1f);
-        if (Size.Equals(MonSize.Big))
+        int tens = (int)(GM.stage * 0.1f);
+        if (Size == MonSize.Big)
         {
-            soul = 2 + fdie * 5;
+            soul = 2 + tens * 5;
             sprite.sprite = GM.enemyBosssprite[Random.Range(0, GM.enemyBosssprite.Length)];
 
         }
         else
         {
-            soul = 1 + fdie * 3;
+            soul = 1 + tens * 3;
             sprite.sprite = GM.enemysprite[Random.Range(0, GM.enemysprite.Length)];
         }
         // Stops tweens left from an earlier life before the scale and colour are reset.

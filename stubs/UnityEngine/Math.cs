@@ -60,7 +60,6 @@ namespace UnityEngine
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
 		public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp(t, 0, 1);
-		public static int FloorToInt(float f) => (int)Math.Floor(f);
 		public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
 	}
 
