@@ -183,8 +183,8 @@ public class Popup_fusionEffect : MonoBehaviour {
 		yield return new WaitForSeconds (2);
 
 		// Starts after the 2 s fade-in; circles grow from 0.21 to full size while moving for 3 s.
-		circleT1.DOScale (Vector3.one * 1, 3);
-		circleT2.DOScale (Vector3.one * 1, 3);
+		circleT1.DOScale (Vector3.one, 3);
+		circleT2.DOScale (Vector3.one, 3);
 
 		circleT1.DOMove (endpos1.position, 3, false);
 		circleT2.DOMove (endpos2.position, 3, false);
@@ -231,22 +231,19 @@ public class Popup_fusionEffect : MonoBehaviour {
 
 		// Success chance defaults to 0.6. It is 1 while fussionN is 0 or less and 0.8 on an ad
 		// retry. The retry check comes last, so it wins.
-		float rand;
-		rand = 0.6f;
+		float successChance = 0.6f;
 		if (GM.fussionN <= 0)
-			rand = 1f;
+			successChance = 1f;
 		if (!CanReTry)
-			rand = 0.8f;
+			successChance = 0.8f;
 
 
-		bool dic = UnityEngine.Random.value < rand;
+		bool success = UnityEngine.Random.value < successChance;
 
-		if (dic) {
+		if (success) {
 
 			FM.gameObject.SetActive (false);
-			int[] lvexp = new int[2];
-
-			lvexp = GM.ReturnLvExp (GM.MySpell_Lv [card1], GM.MySpell_Exp [card1], GM.MySpell_Lv [card2], GM.MySpell_Exp [card2]);
+			int[] lvexp = GM.ReturnLvExp (GM.MySpell_Lv [card1], GM.MySpell_Exp [card1], GM.MySpell_Lv [card2], GM.MySpell_Exp [card2]);
 
 			int newlv = lvexp[0];
 			int newexp = lvexp[1];
@@ -276,7 +273,7 @@ public class Popup_fusionEffect : MonoBehaviour {
 			expGage.DOKill ();
 			expGage.fillAmount = 0;
 			// Gauge fill ratio, e.g. 30 exp against LvExpToUp 120 gives 0.25.
-			float expf = ((float)(newexp*1f) / (float)(GM.LvExpToUp (newlv)));
+			float expf = newexp * 1f / GM.LvExpToUp (newlv);
 
 			expGage.DOFillAmount (expf, 0.5f).SetDelay (0.5f);
 			expLabel.text = newexp + "/" + GM.LvExpToUp (newlv);
@@ -301,8 +298,8 @@ public class Popup_fusionEffect : MonoBehaviour {
 			// Each branch breaks one card. One removes the higher index, the other the lower, so
 			// each card has an even chance. Broken values are read before RemoveAt. The kept
 			// card's values come from the snapshots.
-			bool fuckrnd = UnityEngine.Random.value < 0.5f;
-			if (fuckrnd) {
+			bool breakHigher = UnityEngine.Random.value < 0.5f;
+			if (breakHigher) {
 				if (card1 > card2) {
 					brokencard = card1;
 
