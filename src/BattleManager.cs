@@ -414,10 +414,10 @@ public class BattleManager : MonoBehaviour
                     go.SetActive(true);
                     currentbolt.Add(go);
                 }
-                int um = GM.MySpell_Lv[currentN];
+                int lv = GM.MySpell_Lv[currentN];
                 // Spell power is 110% of the level, split across the bolts, e.g. level 10 with two
                 // bolts gives (int)(11/2) = 5 each.
-                int spellpower = (int)(um * 1.1f / currentbolt.Count);
+                int spellpower = (int)(lv * 1.1f / currentbolt.Count);
                 for (int i = 0; i < currentbolt.Count; i++)
                 {
                     currentbolt[i].GetComponent<Bolt>().init(spellpower);

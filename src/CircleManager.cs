@@ -40,7 +40,7 @@ public class CircleManager : MonoBehaviour
 	public GameObject[] SpellBG;
 
 	public GameObject bgs;
-	int a = 1;
+	int sign = 1;
 	GameManager GM;
 
 	public GameObject End;
@@ -117,7 +117,7 @@ public class CircleManager : MonoBehaviour
 		}
 
 
-		ScoreLabel.text = (EXP).ToString();
+		ScoreLabel.text = EXP.ToString();
 
 
 		if (!isWait)
@@ -816,7 +816,7 @@ public class CircleManager : MonoBehaviour
 	void GenPointers()
 	{
 
-		// The spin direction alternates with each new set. The sign in a mirrors the marker angles
+		// The spin direction alternates with each new set. The sign mirrors the marker angles
 		// so they start on the side the circle turns away from.
 		isleft = !isleft;
 		// Speed grows by 0.005 per hit, so 100 hits give 2.5 + 0.5 = 3.0 degrees per frame.
@@ -825,12 +825,12 @@ public class CircleManager : MonoBehaviour
 		{
 
 			RotZ = speed;
-			a = 1;
+			sign = 1;
 		}
 		else
 		{
 			RotZ = -speed;
-			a = -1;
+			sign = -1;
 		}
 
 
@@ -857,7 +857,7 @@ public class CircleManager : MonoBehaviour
 			Pointers.Add(pointerOrigin[i]);
 			pointerOrigin[i].gameObject.SetActive(true);
 
-			if (i.Equals(0))
+			if (i == 0)
 			{//0도 랜덤 
 				localZ[0] = Random.Range(-90, -110);
 			}
@@ -876,11 +876,11 @@ public class CircleManager : MonoBehaviour
 			Vector3 temp = Vector3.zero;
 			// Pointers is empty here because every path into GenPointers clears it or uses it up
 			// first, so its indices line up with localZ.
-			temp.z = a * localZ[i];
+			temp.z = sign * localZ[i];
 			Pointers[i].eulerAngles = temp;
 		}
 		// A tap before the next Update is judged by the first new marker's angle.
-		PointerZ = a * localZ[0];
+		PointerZ = sign * localZ[0];
 	}
 
 	IEnumerator TenEffect()

@@ -28,7 +28,6 @@ public class ParticleIncrease : MonoBehaviour
 
         var main = ownParticleSystem.main;
         var emt = ownParticleSystem.emission;
-        ParticleSystem.MinMaxCurve Curve = main.startSize;
 
 
         main.maxParticles = 1;

@@ -66,7 +66,7 @@ public class Popup_option : MonoBehaviour {
 	void Awake()
 	{
 		GM = GameManager.Instance;
-		h = ObscuredPrefs.GetInt ("hidden", 0);
+		hidden = ObscuredPrefs.GetInt ("hidden", 0);
 	}
 
 	public void ShowRank()
@@ -108,14 +108,14 @@ public class Popup_option : MonoBehaviour {
 	/// A persistent tap counter. The reward fires only on the tenth tap ever, since the count keeps
 	/// rising past 10.
 	/// </summary>
-	int h;
+	int hidden;
 	public void HiddenSoul()
 	{
-		h++;
-		if (h.Equals (10)) {
+		hidden++;
+		if (hidden == 10) {
 			GM.AddSoul (1000);
 		}
-		ObscuredPrefs.SetInt ("hidden", h);
+		ObscuredPrefs.SetInt ("hidden", hidden);
 	}
 
 	/// <summary>

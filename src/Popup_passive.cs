@@ -138,7 +138,7 @@ public class Popup_passive : MonoBehaviour {
 			Cards [i].GetComponent<Spell>().glows.enabled = true;
 			Cards [i].GetComponent<Spell>().cg.alpha = 1;
 			Cards[i].GetComponent<Spell>().used.SetActive(false);
-			if (Cards [i].activeSelf && isSelected == true) {
+			if (Cards [i].activeSelf && isSelected) {
 				if (i != CurrentSelected) {
 					Cards [i].GetComponent<Spell>().glows.enabled = false;
 					Cards [i].GetComponent<Spell>().cg.alpha = 0.5f;
